@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class WarpLikeParticles : MonoBehaviour
+{
+    void OnEnable()
+    {
+        // Particles stay stopped until the custom blur is destroyed.
+        GetComponent<ParticleSystem>().Stop();
+        // The handler is added here and removed in OnDisable so that a disabled object gets no
+        // calls.
+        CustomBlur.customBlurDestroyed += new CustomBlur.CustomBlurDestroyed(enableSelf);
+    }
+
+    void OnDisable()
+    {
+        CustomBlur.customBlurDestroyed -= new CustomBlur.CustomBlurDestroyed(enableSelf);
+    }
+
+    void enableSelf()
+    {
+        GetComponent<ParticleSystem>().Play();
+    }
+
+    /// <summary>
+    /// Called by an animation event.
+    /// </summary>
+    void quitGameAnimEvent()
+    {
+        //quit game..)
+        Application.Quit();
+    }
+}
