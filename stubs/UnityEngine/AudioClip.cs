@@ -1,0 +1,7 @@
+// Plain stand-in for the Unity engine: a sound, placeholder art with only a name.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Plain stand-in for the Unity engine: the console.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) {
+            System.Console.WriteLine(message);
+        }
+    }
+}

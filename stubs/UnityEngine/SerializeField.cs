@@ -1,0 +1,8 @@
+// Plain stand-in for the Unity engine: marks a private field that Instantiate copies.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public class SerializeField : System.Attribute
+    {
+    }
+}

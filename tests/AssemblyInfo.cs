@@ -1,0 +1,4 @@
+using Xunit;
+
+// Events and the engine stand-in are static, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
