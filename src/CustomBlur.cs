@@ -105,6 +105,8 @@ public class CustomBlur : MonoBehaviour {
     /// </summary>
     private void letGo() {
         released = true;
+        transform.DetachChildren();
+        childrenDeattached?.Invoke();
         GetComponent<Animator>().Play("customBlurRelease");
     }
 

@@ -31,11 +31,11 @@ public class RingReflector : MonoBehaviour
     }
 
     private void OnEnable() {
-        
+        SampleScene.escPressed += onESCPressed;
     }
 
     private void OnDisable() {
-        
+        SampleScene.escPressed -= onESCPressed;
     }
 
     private void onESCPressed() {

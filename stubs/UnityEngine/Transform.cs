@@ -63,6 +63,12 @@ namespace UnityEngine
             localAngle += degrees * axis.z;
         }
 
+        public void DetachChildren() {
+            foreach (Transform child in children.ToList()) {
+                child.parent = null;
+            }
+        }
+
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         private static Vector3 rotate(Vector3 v, float degrees) {
