@@ -25,7 +25,7 @@ public static class SampleSceneLoader
         GameObject blur = new GameObject("Blur") { tag = "Blur" };
         blur.AddComponent<SpriteRenderer>();
         animator(blur, ("BlurSpawn", 0.3f, null), ("BlurFadeToBlack", 1f, null), ("BlurESC", 0.5f, null));
-        blur.AddComponent<Collider2D>().radius = 0.19f;
+        blur.AddComponent<Collider2D>().radius = 0.185f;
         blur.AddComponent<RotateAroundWorldCenter>();
         Blur blurScript = blur.AddComponent<Blur>();
         set(blurScript, "deathParticle", deathParticle);
