@@ -204,7 +204,7 @@ namespace UnityEngine
 
         internal static GameObject instantiate(GameObject original, Vector3 position) {
             var copies = new Dictionary<Object, Object>();
-            GameObject clone = copy(original, copies);
+            GameObject clone = copy(original, null, copies);
             foreach (var (source, target) in copies.Where(c => c.Key is Component && !(c.Key is Transform)).ToList()) {
                 for (Type type = source.GetType(); type != typeof(Component); type = type.BaseType) {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -224,9 +224,10 @@ namespace UnityEngine
             return clone;
         }
 
-        private static GameObject copy(GameObject original, Dictionary<Object, Object> copies) {
+        private static GameObject copy(GameObject original, Transform parent, Dictionary<Object, Object> copies) {
             var clone = new GameObject(original.name) { tag = original.tag };
             clone.SetActive(original.activeSelf);
+            clone.transform.parent = parent;
             copies[original] = clone;
             copies[original.transform] = clone.transform;
             clone.transform.localPosition = original.transform.localPosition;
@@ -239,11 +240,7 @@ namespace UnityEngine
                 copies[component] = part;
             }
             foreach (Transform child in original.transform) {
-                GameObject childClone = copy(child.gameObject, copies);
-                childClone.transform.parent = clone.transform;
-                childClone.transform.localPosition = child.localPosition;
-                childClone.transform.localScale = child.localScale;
-                childClone.transform.localAngle = child.localAngle;
+                copy(child.gameObject, clone.transform, copies);
             }
             return clone;
         }
