@@ -4,8 +4,9 @@ using UnityEngine;
 
 // The start: loads SampleScene on the engine stand-in and plays it with the commands typed on
 // standard input, one a line, in frames of 1/60 s. It ends with its input or when the game quits.
+const string commands = "commands: wait SECONDS, hover [TARGET], down, up, click TARGET, esc, show";
 SampleSceneLoader.load();
-Console.WriteLine("SampleScene loaded. Commands: wait SECONDS, hover [TARGET], down, up, click TARGET, esc, show");
+Console.WriteLine("SampleScene loaded; " + commands);
 string line;
 while (!Host.quit && (line = Console.ReadLine()) != null) {
     string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
@@ -31,6 +32,6 @@ while (!Host.quit && (line = Console.ReadLine()) != null) {
     } else if (command == "show") {
         Console.Write(Host.Show());
     } else if (command != "") {
-        Console.WriteLine("commands: wait SECONDS, hover [TARGET], down, up, click TARGET, esc, show");
+        Console.WriteLine(commands);
     }
 }
