@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using UnityEngine;
 
 public class Vortex : MonoBehaviour
@@ -245,17 +246,18 @@ public class Vortex : MonoBehaviour
         {
             CO_RO_1_RUNNING = true;
             float decrement = 0;
-            rings.Reverse();
-            foreach (GameObject ring in rings)
+            // The rings are walked smallest first from a copy, so a ring that fades out and is
+            // removed during the waits leaves the list and its order intact, and is skipped.
+            foreach (GameObject ring in Enumerable.Reverse(rings.ToArray()))
             {
                 yield return new WaitForSeconds(0.15f + decrement);
-                ring.GetComponent<Ring>().destroyBlurs();
+                if (ring)
+                {
+                    ring.GetComponent<Ring>().destroyBlurs();
+                }
             }
-            rings.Reverse();
-        }
 
-        // The flag is also cleared when the call was skipped, so an overlapping call ends the
-        // running guard early.
-        CO_RO_1_RUNNING = false;
+            CO_RO_1_RUNNING = false;
+        }
     }
 }

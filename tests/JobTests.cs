@@ -126,6 +126,23 @@ public class JobTests
         Assert.DoesNotContain("sound deep", Scene.printed(() => Host.Click(orb)));
         Host.Run(1);
         Assert.Contains("sound deep", Scene.printed(() => Host.Click(orb)));
+        Host.Run(1);
+        Vortex vortex = Object.FindObjectOfType<Vortex>();
+        vortex.StartCoroutine(vortex.destroyAllBlurs());
+        Host.Run(0.5f);
+        vortex.StartCoroutine(vortex.destroyAllBlurs());
+        vortex.StartCoroutine(vortex.destroyAllBlurs());
+        Host.Run(0.45f);
+        Host.Click(Host.Find("ring0"));
+        Host.Run(1);
+        Assert.NotEmpty(Scene.blurs(Host.Find("ring0")));
+        Assert.Equal(0, vortex.getRingIndex(Host.Find("ring0")));
+        Scene.fill(Host.Find("ring5"));
+        Host.Run(0.6f);
+        Host.Click(orb);
+        Host.Run(1.5f);
+        Assert.Equal(1, Host.Find("ring0").transform.localScale.x, 3);
+        Assert.All(Enumerable.Range(0, 5), i => Assert.Empty(Scene.blurs(Host.Find("ring" + i))));
     }
 
     [Fact]
