@@ -8,12 +8,12 @@ public class WarpLikeParticles : MonoBehaviour
         GetComponent<ParticleSystem>().Stop();
         // The handler is added here and removed in OnDisable so that a disabled object gets no
         // calls.
-        CustomBlur.customBlurDestroyed += new CustomBlur.CustomBlurDestroyed(enableSelf);
+        CustomBlur.customBlurDestroyed += enableSelf;
     }
 
     void OnDisable()
     {
-        CustomBlur.customBlurDestroyed -= new CustomBlur.CustomBlurDestroyed(enableSelf);
+        CustomBlur.customBlurDestroyed -= enableSelf;
     }
 
     void enableSelf()

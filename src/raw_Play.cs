@@ -9,14 +9,14 @@ public class raw_Play : MonoBehaviour
     void OnEnable()
     {
         // The play text appears only after the vortex title animation reports it has loaded.
-        raw_Vortex.vortexTextLoaded += new raw_Vortex.VortexTextLoaded(show);
-        BTN_Play.playClicked += new BTN_Play.PlayClicked(hide);
+        raw_Vortex.vortexTextLoaded += show;
+        BTN_Play.playClicked += hide;
     }
 
     private void OnDisable()
     {
-        raw_Vortex.vortexTextLoaded -= new raw_Vortex.VortexTextLoaded(show);
-        BTN_Play.playClicked -= new BTN_Play.PlayClicked(hide);
+        raw_Vortex.vortexTextLoaded -= show;
+        BTN_Play.playClicked -= hide;
     }
 
     void show()

@@ -17,12 +17,12 @@ public class raw_Vortex : MonoBehaviour
     private void OnEnable()
     {
         // The title hides on the same click that hides the play button.
-        BTN_Play.playClicked += new BTN_Play.PlayClicked(hide);
+        BTN_Play.playClicked += hide;
     }
 
     private void OnDisable()
     {
-        BTN_Play.playClicked -= new BTN_Play.PlayClicked(hide);
+        BTN_Play.playClicked -= hide;
     }
 
     void hide()
