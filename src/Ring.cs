@@ -140,8 +140,8 @@ public class Ring : MonoBehaviour {
     }
 
     private void createRingReflector() {
-        GameObject rRfObj = Instantiate(ringReflector, this.gameObject.transform.position, Quaternion.identity);
-        rRfObj.transform.localScale = gameObject.transform.localScale;
+        GameObject ringReflectorObj = Instantiate(ringReflector, this.gameObject.transform.position, Quaternion.identity);
+        ringReflectorObj.transform.localScale = gameObject.transform.localScale;
     }
     
 
@@ -165,8 +165,8 @@ public class Ring : MonoBehaviour {
     }
 
     public int getIndex() {
-        char minibSize = name[name.Length - 1];
-        return int.Parse("0" + minibSize);
+        char myChar = name[name.Length - 1];
+        return int.Parse("0" + myChar);
     }
     
     private void updateBlursRotationSpeed() {
