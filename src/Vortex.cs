@@ -21,7 +21,7 @@ public class Vortex : MonoBehaviour
 
     private float scale = 1.0f;
     private float scaleDecrement = 0.15f;
-    private bool CO_RO_1_RUNNING = false;
+    private bool destroyAllBlursRunning = false;
 
     private List<GameObject> rings = new List<GameObject>();
     private ObservableCollection<GameObject> ringss = new ObservableCollection<GameObject>();
@@ -242,9 +242,9 @@ public class Vortex : MonoBehaviour
     public IEnumerator destroyAllBlurs()
     {
         // The flag keeps a second call from overlapping a run already in progress.
-        if (!CO_RO_1_RUNNING)
+        if (!destroyAllBlursRunning)
         {
-            CO_RO_1_RUNNING = true;
+            destroyAllBlursRunning = true;
             float decrement = 0;
             // The rings are walked smallest first from a copy, so a ring that fades out and is
             // removed during the waits leaves the list and its order intact, and is skipped.
@@ -257,7 +257,7 @@ public class Vortex : MonoBehaviour
                 }
             }
 
-            CO_RO_1_RUNNING = false;
+            destroyAllBlursRunning = false;
         }
     }
 }
